@@ -259,7 +259,7 @@ namespace TurnOver
 
             for (int i = 0; i < _zoomBoards.Count; i++)
             {
-                _zoomBoards[i].Turn(TurnBoard.TurnDirection.Vertical, false, ts);
+                _zoomBoards[i].Turn(TurnBoard.TurnDirection.Vertical, true, ts);
             }
         }
 
