@@ -53,8 +53,8 @@ namespace TurnOver
 
         public FontFamily Font
         {
-            get { return (FontFamily)GetValue(Control.FontFamilyProperty); }
-            set { SetValue(Control.FontFamilyProperty, value); }
+            get { return (FontFamily)GetValue(FontProperty); }
+            set { SetValue(FontProperty, value); }
         }
 
         protected static void FontChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
