@@ -35,7 +35,7 @@ namespace TurnOver
         protected static void TextChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
         {
             var c = (AdjustTextBlock)obj;
-            c.adjustText.Text = e.NewValue.ToString();
+            c.adjustText.Text = (string)e.NewValue ?? string.Empty;
         }
 
         /// <summary>

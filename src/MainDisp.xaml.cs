@@ -69,8 +69,12 @@ namespace TurnOver
         public void Set1st( NamePlate namePlate1st )
         {
             // The first-place board is raised above the range 2..13 used by SetGroup. Width 0
-            // keeps it collapsed until an animation opens it.
+            // keeps it collapsed until an animation opens it. Held animations from an earlier group
+            // are cleared first, as in SetGroup, so the plain values set here take effect.
             _turnBoards[0].SetValue(Panel.ZIndexProperty, 12);
+            _turnBoards[0].BeginAnimation(Canvas.LeftProperty, null);
+            _turnBoards[0].BeginAnimation(Canvas.TopProperty, null);
+            _turnBoards[0].BeginAnimation(WidthProperty, null);
 
             _turnBoards[0].SetTurnControl(namePlate1st.RankGrid, namePlate1st.NameGrid);
             _turnBoards[0].SetValue(Canvas.TopProperty, 0d);
