@@ -2,7 +2,11 @@ namespace TurnOver
 {
     using System;
     using System.Collections.Generic;
+    using System.Windows;
     using System.Windows.Controls;
+    using System.Windows.Media;
+    using System.Windows.Media.Animation;
+    using System.Windows.Media.Media3D;
 
     /// <summary>
     /// TurnBoard.xaml の相互作用ロジック
@@ -42,62 +46,62 @@ namespace TurnOver
         /// <param name="frontControl">表のコントロール</param>
         /// <param name="backControl">裏のコントロール</param>
         public void SetTurnControl(
-            System.Windows.UIElement frontControl,
-            System.Windows.UIElement backControl)
+            UIElement frontControl,
+            UIElement backControl)
         {
             // Clears any animation still holding Angle; otherwise the held animated value would
             // override the 0 assigned next.
-            cameraRot.BeginAnimation(System.Windows.Media.Media3D.AxisAngleRotation3D.AngleProperty, null);
+            cameraRot.BeginAnimation(AxisAngleRotation3D.AngleProperty, null);
             cameraRot.Angle = 0.0;
 
             // 表
             if (frontControl != null)
             {
-                System.Windows.Media.Media3D.DiffuseMaterial frontMaterial = new System.Windows.Media.Media3D.DiffuseMaterial(new System.Windows.Media.VisualBrush(frontControl));
-                System.Windows.Media.Media3D.GeometryModel3D FrontGeometry = new System.Windows.Media.Media3D.GeometryModel3D();
-                System.Windows.Media.Media3D.MeshGeometry3D meshGeometry3D_1 = ((System.Windows.Media.Media3D.MeshGeometry3D)(this.Resources["rect"])).Clone();
-                System.Windows.Media.Media3D.Point3DCollection point3DCollection_1 = new System.Windows.Media.Media3D.Point3DCollection();
+                DiffuseMaterial frontMaterial = new DiffuseMaterial(new VisualBrush(frontControl));
+                GeometryModel3D frontGeometry = new GeometryModel3D();
+                MeshGeometry3D frontMesh = ((MeshGeometry3D)this.Resources["rect"]).Clone();
+                Point3DCollection frontPoints = new Point3DCollection();
                 // The quad is centred on the origin and sized to the control's current RenderSize.
                 // A control that has not been laid out yet gives a zero-size quad.
-                point3DCollection_1.Add(new System.Windows.Media.Media3D.Point3D(-(frontControl.RenderSize.Width) / 2, (frontControl.RenderSize.Height) / 2, 0));
-                point3DCollection_1.Add(new System.Windows.Media.Media3D.Point3D(-(frontControl.RenderSize.Width) / 2, -(frontControl.RenderSize.Height) / 2, 0));
-                point3DCollection_1.Add(new System.Windows.Media.Media3D.Point3D((frontControl.RenderSize.Width) / 2, -(frontControl.RenderSize.Height) / 2, 0));
-                point3DCollection_1.Add(new System.Windows.Media.Media3D.Point3D((frontControl.RenderSize.Width) / 2, (frontControl.RenderSize.Height) / 2, 0));
-                meshGeometry3D_1.Positions = point3DCollection_1;
-                FrontGeometry.Geometry = meshGeometry3D_1;
-                FrontGeometry.Material = frontMaterial;
-                this.frontBoard.Content = FrontGeometry;
+                frontPoints.Add(new Point3D(-frontControl.RenderSize.Width / 2, frontControl.RenderSize.Height / 2, 0));
+                frontPoints.Add(new Point3D(-frontControl.RenderSize.Width / 2, -frontControl.RenderSize.Height / 2, 0));
+                frontPoints.Add(new Point3D(frontControl.RenderSize.Width / 2, -frontControl.RenderSize.Height / 2, 0));
+                frontPoints.Add(new Point3D(frontControl.RenderSize.Width / 2, frontControl.RenderSize.Height / 2, 0));
+                frontMesh.Positions = frontPoints;
+                frontGeometry.Geometry = frontMesh;
+                frontGeometry.Material = frontMaterial;
+                this.frontBoard.Content = frontGeometry;
 
                 // The field of view is 45°, so the half-angle is 22.5°. At distance d = width /
                 // tan(22.5°) the visible width is 2·d·tan(22.5°) = 2·width, which means the face
                 // fills half the view. For example, width 400 gives d ≈ 966.
-                perCamera.Position = new System.Windows.Media.Media3D.Point3D(0, 0, (frontControl.RenderSize.Width) / Math.Tan(22.5 * Math.PI / 180));
+                perCamera.Position = new Point3D(0, 0, frontControl.RenderSize.Width / Math.Tan(22.5 * Math.PI / 180));
             }
             else
             {
                 this.frontBoard.Content = null;
-                perCamera.Position = new System.Windows.Media.Media3D.Point3D(0, 0, 0);
+                perCamera.Position = new Point3D(0, 0, 0);
             }
 
             // 裏
             if (backControl != null)
             {
-                System.Windows.Media.Media3D.GeometryModel3D BackGeometry = new System.Windows.Media.Media3D.GeometryModel3D();
-                System.Windows.Media.Media3D.DiffuseMaterial backMaterial = new System.Windows.Media.Media3D.DiffuseMaterial(new System.Windows.Media.VisualBrush(backControl));
-                System.Windows.Media.Media3D.MeshGeometry3D meshGeometry3D_0 = ((System.Windows.Media.Media3D.MeshGeometry3D)(this.Resources["rect"])).Clone();
-                System.Windows.Media.Media3D.Point3DCollection point3DCollection_0 = new System.Windows.Media.Media3D.Point3DCollection();
-                point3DCollection_0.Add(new System.Windows.Media.Media3D.Point3D(-(backControl.RenderSize.Width) / 2, (backControl.RenderSize.Height) / 2, 0));
-                point3DCollection_0.Add(new System.Windows.Media.Media3D.Point3D(-(backControl.RenderSize.Width) / 2, -(backControl.RenderSize.Height) / 2, 0));
-                point3DCollection_0.Add(new System.Windows.Media.Media3D.Point3D((backControl.RenderSize.Width) / 2, -(backControl.RenderSize.Height) / 2, 0));
-                point3DCollection_0.Add(new System.Windows.Media.Media3D.Point3D((backControl.RenderSize.Width) / 2, (backControl.RenderSize.Height) / 2, 0));
-                meshGeometry3D_0.Positions = point3DCollection_0;
-                BackGeometry.Geometry = meshGeometry3D_0;
-                BackGeometry.Material = backMaterial;
-                this.backBoard.Content = BackGeometry;
+                GeometryModel3D backGeometry = new GeometryModel3D();
+                DiffuseMaterial backMaterial = new DiffuseMaterial(new VisualBrush(backControl));
+                MeshGeometry3D backMesh = ((MeshGeometry3D)this.Resources["rect"]).Clone();
+                Point3DCollection backPoints = new Point3DCollection();
+                backPoints.Add(new Point3D(-backControl.RenderSize.Width / 2, backControl.RenderSize.Height / 2, 0));
+                backPoints.Add(new Point3D(-backControl.RenderSize.Width / 2, -backControl.RenderSize.Height / 2, 0));
+                backPoints.Add(new Point3D(backControl.RenderSize.Width / 2, -backControl.RenderSize.Height / 2, 0));
+                backPoints.Add(new Point3D(backControl.RenderSize.Width / 2, backControl.RenderSize.Height / 2, 0));
+                backMesh.Positions = backPoints;
+                backGeometry.Geometry = backMesh;
+                backGeometry.Material = backMaterial;
+                this.backBoard.Content = backGeometry;
 
                 // Uses the same distance rule as the front, but applied to the back size, so a
                 // back face of a different size appears at the same relative scale.
-                _backBoardZPos = (backControl.RenderSize.Width) / Math.Tan(22.5 * Math.PI / 180);
+                _backBoardZPos = backControl.RenderSize.Width / Math.Tan(22.5 * Math.PI / 180);
             }
             else
             {
@@ -135,19 +139,19 @@ namespace TurnOver
         /// <param name="turnTime">回転の時間</param>
         public void Turn(TurnDirection direction, bool sizeAdjust, TimeSpan turnTime)
         {
-            System.Windows.Media.Animation.Storyboard storyboard;
+            Storyboard storyboard;
 
             switch (direction)
             {
                 case TurnDirection.Vertical:
                     // The camera and the back board must share one axis. Otherwise the back face
                     // would not square up to the camera after 180°.
-                    cameraRot.Axis = new System.Windows.Media.Media3D.Vector3D(1, 0, 0);
-                    turnAngle.Axis = new System.Windows.Media.Media3D.Vector3D(1, 0, 0);
+                    cameraRot.Axis = new Vector3D(1, 0, 0);
+                    turnAngle.Axis = new Vector3D(1, 0, 0);
                     break;
                 case TurnDirection.Horizontal:
-                    cameraRot.Axis = new System.Windows.Media.Media3D.Vector3D(0, 1, 0);
-                    turnAngle.Axis = new System.Windows.Media.Media3D.Vector3D(0, 1, 0);
+                    cameraRot.Axis = new Vector3D(0, 1, 0);
+                    turnAngle.Axis = new Vector3D(0, 1, 0);
                     break;
             }
 
@@ -159,13 +163,13 @@ namespace TurnOver
             {
                 // The milliseconds are truncated to an int, so an odd total such as 801 gives 400
                 // ms per half.
-                storyboard = (System.Windows.Media.Animation.Storyboard)(this.Resources["turnAnimeHalf1"]);
-                ((System.Windows.Media.Animation.DoubleAnimation)(storyboard.Children[0])).Duration = new TimeSpan(0, 0, 0, 0, (int)(_turnTime.TotalMilliseconds / 2));
+                storyboard = (Storyboard)this.Resources["turnAnimeHalf1"];
+                ((DoubleAnimation)storyboard.Children[0]).Duration = new TimeSpan(0, 0, 0, 0, (int)(_turnTime.TotalMilliseconds / 2));
             }
             else
             {
-                storyboard = (System.Windows.Media.Animation.Storyboard)(this.Resources["turnAnime"]);
-                ((System.Windows.Media.Animation.DoubleAnimation)(storyboard.Children[0])).Duration = _turnTime;
+                storyboard = (Storyboard)this.Resources["turnAnime"];
+                ((DoubleAnimation)storyboard.Children[0]).Duration = _turnTime;
             }
 
             storyboard.Begin();
@@ -175,18 +179,18 @@ namespace TurnOver
         {
             // The distance switches to the back face's value only now, after the first half has
             // reached 90°.
-            this.perCamera.Position = new System.Windows.Media.Media3D.Point3D(0, 0, _backBoardZPos);
+            this.perCamera.Position = new Point3D(0, 0, _backBoardZPos);
 
-            System.Windows.Media.Animation.Storyboard st = (System.Windows.Media.Animation.Storyboard)(this.Resources["turnAnimeHalf2"]);
-            ((System.Windows.Media.Animation.DoubleAnimation)(st.Children[0])).Duration = new TimeSpan(0, 0, 0, 0, (int)(_turnTime.TotalMilliseconds / 2));
+            Storyboard st = (Storyboard)this.Resources["turnAnimeHalf2"];
+            ((DoubleAnimation)st.Children[0]).Duration = new TimeSpan(0, 0, 0, 0, (int)(_turnTime.TotalMilliseconds / 2));
 
             st.Begin();
         }
 
         private void turnAnimeHalf2_Completed(object sender, EventArgs e)
         {
-            System.Windows.Media.Animation.ClockGroup cg = (System.Windows.Media.Animation.ClockGroup)sender;
-            System.Windows.Media.Animation.Storyboard sb = (System.Windows.Media.Animation.Storyboard)(cg.Timeline);
+            ClockGroup cg = (ClockGroup)sender;
+            Storyboard sb = (Storyboard)cg.Timeline;
 
             sb.Remove();
         }
