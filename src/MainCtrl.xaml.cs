@@ -51,13 +51,13 @@ namespace TurnOver
                 return;
             }
 
-            this.startGrid.Visibility = System.Windows.Visibility.Hidden;
+            this.startGrid.Visibility = Visibility.Hidden;
 
             // Show comes before Left and Top are set, so the position is applied to a window that
             // already exists on screen. For example, 1024 places it one 1024-wide screen to the
             // right.
             _mainDisp.Show();
-            _mainDisp.Left = (double)left;
+            _mainDisp.Left = left;
             _mainDisp.Top = 0.0;
         }
 
@@ -109,7 +109,7 @@ namespace TurnOver
             this.turnOverButton.IsEnabled = false;
             this.zoomOutButton.IsEnabled = false;
             this.groupStartButton.IsEnabled = false;
-            this.turnOverGrid.Visibility = System.Windows.Visibility.Visible;
+            this.turnOverGrid.Visibility = Visibility.Visible;
         }
 
         private void zoomInButton_Click(object sender, RoutedEventArgs e)
@@ -167,7 +167,7 @@ namespace TurnOver
             {
                 _mainDisp.Out1st();
                 this.groupSelectButton.IsEnabled = true;
-                this.turnOverGrid.Visibility = System.Windows.Visibility.Hidden;
+                this.turnOverGrid.Visibility = Visibility.Hidden;
             }
             else
             {
@@ -192,7 +192,7 @@ namespace TurnOver
         {
             _mainDisp.GroupEnd();
 
-            this.turnOverGrid.Visibility = System.Windows.Visibility.Hidden;
+            this.turnOverGrid.Visibility = Visibility.Hidden;
             this.groupSelectButton.IsEnabled = true;
         }
 

@@ -124,8 +124,8 @@ namespace TurnOver
         /// DependencyPropertyChangedEventArgs
         /// </param>
         protected static void DisplayNameChanged(
-            System.Windows.DependencyObject obj,
-            System.Windows.DependencyPropertyChangedEventArgs e)
+            DependencyObject obj,
+            DependencyPropertyChangedEventArgs e)
         {
             // A null or empty new value both give an empty text, so the inner text block never
             // receives null.
@@ -151,8 +151,8 @@ namespace TurnOver
         /// DependencyPropertyChangedEventArgs
         /// </param>
         protected static void SchoolNameChanged(
-            System.Windows.DependencyObject obj,
-            System.Windows.DependencyPropertyChangedEventArgs e)
+            DependencyObject obj,
+            DependencyPropertyChangedEventArgs e)
         {
             NamePlate plate = (NamePlate)obj;
             plate.schoolNameText.Text = (string)e.NewValue;
@@ -168,8 +168,8 @@ namespace TurnOver
         /// DependencyPropertyChangedEventArgs
         /// </param>
         protected static void GradeChanged(
-            System.Windows.DependencyObject obj,
-            System.Windows.DependencyPropertyChangedEventArgs e)
+            DependencyObject obj,
+            DependencyPropertyChangedEventArgs e)
         {
             NamePlate plate = (NamePlate)obj;
             plate.gradeText.Text = (string)e.NewValue;
@@ -185,8 +185,8 @@ namespace TurnOver
         /// DependencyPropertyChangedEventArgs
         /// </param>
         protected static void RankChanged(
-            System.Windows.DependencyObject obj,
-            System.Windows.DependencyPropertyChangedEventArgs e)
+            DependencyObject obj,
+            DependencyPropertyChangedEventArgs e)
         {
             NamePlate plate = (NamePlate)obj;
             // Any value of 1 or more is shown as an ordinal; 0 and negative values show "CON"
