@@ -108,7 +108,7 @@ namespace TurnOver
             this.zoomInButton.IsEnabled = true;
             this.turnOverButton.IsEnabled = false;
             this.zoomOutButton.IsEnabled = false;
-            this.groupStartButton.IsEnabled = false;
+            this.endButton.IsEnabled = false;
             this.turnOverGrid.Visibility = Visibility.Visible;
         }
 
@@ -179,7 +179,7 @@ namespace TurnOver
                 if (_groupNo != 4 && _turnOverStep == 5 ||
                     _groupNo == 4 && _turnOverStep == 6)
                 {
-                    this.groupStartButton.IsEnabled = true;
+                    this.endButton.IsEnabled = true;
                 }
                 else
                 {
