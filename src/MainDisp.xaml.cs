@@ -45,14 +45,12 @@ namespace TurnOver
             _zoom = false;
         }
 
-        private void Page_Loaded(object sender, RoutedEventArgs e)
+        private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            var b1st = (Storyboard)Resources["plateIn"];
-
             // The boards sit in every other grid column (0, 2, 4 …), shifted 40 to the left. The
             // column offsets are only valid once layout has run, which is why this happens on load
             // rather than in the constructor.
-            for (int i = 0; i <= 11; i++)
+            for (int i = 0; i < _turnBoards.Count; i++)
             {
                 // Keys are 1 to 12, matching the 1-based board numbers passed to ZoomInPlate.
                 // ZoomOutPlate reads these points to send a zoomed board back, and Y is always 0.
@@ -162,34 +160,34 @@ namespace TurnOver
                 // of another board.
                 var b_Zoom = ((Storyboard)Resources["zoomIn"]).Clone();
 
-                int max = 0;
-                int pos2 = 0;
+                int columns = 0;
+                int column = 0;
 
                 // More than four boards are laid out as two rows of up to three: the first three
                 // go in the top row (Y -100), the rest in the bottom row (Y 155). Up to four
                 // boards share one row at Y 0.
                 if (pos.Length > 4)
                 {
-                    max = 3;
+                    columns = 3;
                     if (i <= 2)
                     {
-                        pos2 = i;
+                        column = i;
                     }
                     else
                     {
-                        pos2 = i - 3;
+                        column = i - 3;
                     }
                 }
                 else
                 {
-                    max = pos.Length;
-                    pos2 = i;
+                    columns = pos.Length;
+                    column = i;
                 }
 
                 //1枚の時の対応
                 double w = 0;
-                // A single board uses a fixed width of 1200. With max = 1 its left edge works out
-                // to (1024 - 1200) / 2 + 10 = -78.
+                // A single board uses a fixed width of 1200. With columns = 1 its left edge works
+                // out to (1024 - 1200) / 2 + 10 = -78.
                 if (pos.Length == 1)
                 {
                     w = 1200;
@@ -198,18 +196,18 @@ namespace TurnOver
                 {
                     // This is integer division, so three columns give a width of 682. The board is
                     // drawn 20 narrower than its slot.
-                    w = 2048 / max;
+                    w = 2048 / columns;
                 }
 
 
                 ((DoubleAnimation)b_Zoom.Children[0]).To = 
-                    (1024 - w / 2 * (max + 1)) / 2 + (w / 2 * pos2) + 10;
+                    (1024 - w / 2 * (columns + 1)) / 2 + (w / 2 * column) + 10;
 
                 //プレート枚数が5の時は右に0.5進める
                 if (pos.Length == 5 && i >= 3)
                 {
                     ((DoubleAnimation)b_Zoom.Children[0]).To = 
-                        ((DoubleAnimation)b_Zoom.Children[0]).To + w / 4; ;
+                        ((DoubleAnimation)b_Zoom.Children[0]).To + w / 4;
                 }
 
                 if (pos.Length > 4)
